@@ -1,0 +1,6 @@
+/**
+ * Clase de textos en inglés
+ **/
+public class EnglishStrings : I18nStrings
+{
+}
