@@ -36,17 +36,17 @@ public static class IUtils {
 
 	public static Color createColor(int r, int g, int b) {
 		Color color = new Color();
-		color.r = r;
-		color.g = g;
-		color.b = b;
-		color.a = 255;
+		color.r = r / 255f;
+		color.g = g / 255f;
+		color.b = b / 255f;
+		color.a = 1;
 
 		return color;
 	}
 
 	public static Color createColor(int r, int g, int b, int transparency) {
 		Color color = createColor (r, g, b);
-		color.a = transparency;
+		color.a = transparency / 255f;
 
 		return color;
 	}

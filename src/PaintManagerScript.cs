@@ -59,8 +59,7 @@ public class PaintManagerScript : ScreenSizeListener {
 				texture = cargarTexturaOriginal (miniatura);
 			}
 			
-			// A failed Sprite.Create leaves the prefab's own sprite on this entry; the reloaded
-			// texture is not assigned to it.
+			// When Sprite.Create fails, the entry shows the original canvas instead.
 			GameObject dibujoGO = Instantiate (dibujoPrefab) as GameObject;
 			Image imgDibujo = dibujoGO.GetComponent<Image> ();
 
@@ -73,6 +72,8 @@ public class PaintManagerScript : ScreenSizeListener {
 				//Posiblemente porque la resolucion a la que se ha aumentado la imagen es superior a la permitida por el SO
 				//Se carga la textura original
 				texture = cargarTexturaOriginal (miniatura);
+				imgDibujo.sprite = Sprite.Create (texture, new Rect(0,0,miniatura.texture.width, miniatura.texture.height), new Vector2(0.5f,0.5f));
+				imgDibujo.sprite.name = miniatura.name;
 			}
 
 			dibujos[i] = dibujoGO.GetComponent<GaleriaDibujoScript>();
