@@ -20,6 +20,7 @@ public class Anfitrion {
 		this.raices = raices;
 		ficheros = Ficheros();
 		Engine.Step(FRAME);
+		ContarFicheros();
 	}
 
 	public void Ejecutar(string linea) {

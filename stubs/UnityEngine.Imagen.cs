@@ -46,12 +46,14 @@ namespace UnityEngine {
 
 		public void Apply() { }
 
+		// Always with an alpha channel: BigGustave writes fewer colours as a palette that it then
+		// fails to read back at some widths
 		public byte[] EncodeToPNG() {
-			PngBuilder png = PngBuilder.Create(width, height, formato != TextureFormat.RGB24);
+			PngBuilder png = PngBuilder.Create(width, height, true);
 			for (int y = 0; y < height; y++) {
 				for (int x = 0; x < width; x++) {
 					Color32 p = pixeles[(height - 1 - y) * width + x];
-					png.SetPixel(new Pixel(p.r, p.g, p.b, p.a, false), x, y);
+					png.SetPixel(new Pixel(p.r, p.g, p.b, formato == TextureFormat.RGB24 ? (byte)255 : p.a, false), x, y);
 				}
 			}
 			return png.Save();
