@@ -119,14 +119,14 @@ public static class Escenas {
 		((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
 	}
 
-	private static GameObject Raiz(string nombre) {
+	public static GameObject Raiz(string nombre) {
 		GameObject raiz = new GameObject(nombre, typeof(RectTransform));
 		raiz.SetActive(false);
 		return raiz;
 	}
 
 	// The object at that path below padre, made where missing, with these components
-	private static GameObject Nuevo(GameObject padre, string ruta, params Type[] componentes) {
+	public static GameObject Nuevo(GameObject padre, string ruta, params Type[] componentes) {
 		Transform t = padre.transform;
 		foreach (string nombre in ruta.Split('/', StringSplitOptions.RemoveEmptyEntries)) {
 			Transform hijo = t.Find(nombre);
@@ -149,7 +149,7 @@ public static class Escenas {
 		return boton;
 	}
 
-	private static Sprite Icono(string nombre) {
+	public static Sprite Icono(string nombre) {
 		Sprite icono = Sprite.Create(new Texture2D(1, 1, TextureFormat.RGBA32, false), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
 		icono.name = nombre;
 		return icono;
