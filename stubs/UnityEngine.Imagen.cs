@@ -32,12 +32,11 @@ namespace UnityEngine {
 		public Color[] GetPixels() { return pixeles.Select(p => (Color)p).ToArray(); }
 
 		public void SetPixels(Color[] colors) {
-			if (colors.Length < pixeles.Length) throw new ArgumentException("Array size must be at least width*height");
 			for (int i = 0; i < pixeles.Length; i++) pixeles[i] = Guardado(colors[i]);
 		}
 
 		public Color GetPixel(int x, int y) {
-			return pixeles[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
+			return pixeles[y * width + x];
 		}
 
 		public void SetPixel(int x, int y, Color color) {
@@ -90,7 +89,7 @@ namespace UnityEngine {
 		// Resources/<path>.png, named after the file; null when there is none
 		public static T Load<T>(string path) where T : Object {
 			string fichero = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
-			if (typeof(T) != typeof(Sprite) || !File.Exists(fichero)) return null;
+			if (!File.Exists(fichero)) return null;
 			Texture2D t = new Texture2D(1, 1, TextureFormat.RGBA32, false);
 			t.LoadImage(File.ReadAllBytes(fichero));
 			Sprite s = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f));

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum KeyCode { Escape }
-	public enum SystemLanguage { English, French, German, Portuguese, Spanish, Chinese }
+	public enum SystemLanguage { English, French, German, Portuguese, Spanish }
 
 	public static class Screen {
 		public static int width = 1080, height = 1920;

@@ -8,11 +8,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 
 	public abstract class UnityEventBase {
 		private List<UnityAction> persistentes = new List<UnityAction>();
-		protected List<Delegate> llamadas = new List<Delegate>();
+		protected List<UnityAction> llamadas = new List<UnityAction>();
 
 		// What a scene file wires: kept by Instantiate, aimed at the copy's own scripts
 		public void AddPersistentListener(UnityAction call) { persistentes.Add(call); }
@@ -20,14 +19,13 @@ namespace UnityEngine.Events {
 		// Listeners added at run time; the scene-wired ones stay
 		public void RemoveAllListeners() { llamadas.Clear(); }
 
-		protected void Invocar(Action<Delegate> llamar) {
-			foreach (UnityAction p in persistentes.ToArray()) p();
-			foreach (Delegate d in llamadas.ToArray()) llamar(d);
+		protected void Invocar() {
+			foreach (UnityAction llamada in persistentes.Concat(llamadas).ToArray()) llamada();
 		}
 
 		internal UnityEventBase Copiar(Dictionary<object, object> mapa) {
 			UnityEventBase e = (UnityEventBase)MemberwiseClone();
-			e.llamadas = new List<Delegate>();
+			e.llamadas = new List<UnityAction>();
 			e.persistentes = persistentes.Select(p => p.Target != null && mapa.TryGetValue(p.Target, out object t)
 				? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), t, p.Method) : p).ToList();
 			return e;
@@ -36,12 +34,12 @@ namespace UnityEngine.Events {
 
 	public class UnityEvent : UnityEventBase {
 		public void AddListener(UnityAction call) { llamadas.Add(call); }
-		public void Invoke() { Invocar(d => ((UnityAction)d)()); }
+		public void Invoke() { Invocar(); }
 	}
 
+	// The scene-wired listeners take no argument
 	public class UnityEvent<T0> : UnityEventBase {
-		public void AddListener(UnityAction<T0> call) { llamadas.Add(call); }
-		public void Invoke(T0 arg0) { Invocar(d => ((UnityAction<T0>)d)(arg0)); }
+		public void Invoke(T0 arg0) { Invocar(); }
 	}
 }
 
