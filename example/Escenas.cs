@@ -65,6 +65,7 @@ public static class Escenas {
 			GameObject icono = Nuevo(boton.gameObject, "icono", typeof(Image));
 			icono.tag = "icono_boton";
 			icono.GetComponent<Image>().sprite = Icono("icono_" + nombre.Substring(4));
+			// The scene's default brush is the last one, the thick pencil
 			paint.botonPincelSeleccionado = boton;
 		}
 		Sprite pincelInicial = paint.botonPincelSeleccionado.transform.Find("icono").GetComponent<Image>().sprite;

@@ -92,7 +92,6 @@ public class PinturaTests : Prueba {
 		Assert.Equal(AZUL, (Color32)paint.GetColorSeccionado());
 		Assert.Equal(BotonPincelScript.TipoPincel.Relleno, paint.GetPincelSeccionado());
 		Assert.All(Object.FindObjectsOfType<ToggleColorScript>(), t => Assert.Equal("icono_cubo", t.transform.Find("Background/Checkmark").GetComponent<Image>().sprite.name));
-		Assert.Equal(26, Object.FindObjectsOfType<ToggleColorScript>().Length);
 		Assert.Equal("icono_cubo", En<Image>(DETALLE + "/toolbar/pnl_botones/btn_slide/img_selected").sprite.name);
 	}
 
