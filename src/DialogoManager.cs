@@ -45,8 +45,10 @@ public class DialogoManager : MonoBehaviour {
 		LeanTween.moveLocal(dialogoTwoButton, Vector3.zero, 1).setOnComplete( delegate() {
 			Button btnReiniciar = twoButtonTransform.Find("btn_reiniciar").GetComponent<Button>();
 			Button btnSiguiente = twoButtonTransform.Find("btn_siguiente").GetComponent<Button>();
-			// Each click clears both buttons' listeners before hiding, otherwise every later
-			// showing would add another listener and run the handler twice.
+			// Both buttons' listeners are cleared before adding and on each click, otherwise a
+			// panel closed through cerrar() would keep its listener and run the handler twice.
+			btnReiniciar.onClick.RemoveAllListeners();
+			btnSiguiente.onClick.RemoveAllListeners();
 			btnReiniciar.onClick.AddListener( () => {
 				//quitamos el listener para que no se ejecute dos veces la segunda vez que se muestra el panel
 				btnReiniciar.onClick.RemoveAllListeners();

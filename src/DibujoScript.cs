@@ -176,13 +176,15 @@ public class DibujoScript : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
 		// saved snapshots.
 		Texture2D texCopia = new Texture2D(tex.width, tex.height, TextureFormat.RGB24, false);
         texCopia.SetPixels(tex.GetPixels());
-        texturasDeshacer.Push(texCopia);
+        Texture2D texDescartada = texturasDeshacer.Push(texCopia);
+        if (texDescartada != null) Destroy(texDescartada);
 	}
 	
 	public void ReiniciarDeshacer()
 	{
 		// Starts a new history whose only entry is the current image, so undo cannot go back into
 		// a previous picture.
+		while (texturasDeshacer.Count > 0) Destroy(texturasDeshacer.Pop());
 		texturasDeshacer = new LimitedStack<Texture2D>(6);
         GuardarTextura(textura, imagen.sprite.name, true);
 	}
@@ -193,7 +195,7 @@ public class DibujoScript : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
         // below is restored and then pushed back so it stays on top.
         if(texturasDeshacer.Count > 1)
         {
-			texturasDeshacer.Pop();
+			Destroy(texturasDeshacer.Pop());
 			Texture2D texPop = texturasDeshacer.Pop();
 	        textura.SetPixels(texPop.GetPixels());
 	        textura.Apply();

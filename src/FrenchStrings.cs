@@ -46,9 +46,9 @@ public class FrenchStrings : I18nStrings
 		case "pack.transportes":
 			return "Transports";
 		case "pack.deportes":
-			return "Deportes";
+			return "Sports";
 		case "pack.monumentos":
-			return "Monumentos";
+			return "Monuments";
 		default:
 			return string.Empty;
 		}

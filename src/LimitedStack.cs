@@ -15,11 +15,15 @@ public class LimitedStack<T> {
 		get { return elementos.Count; }
 	}
 
-	public void Push(T elemento) {
+	// Devuelve el elemento descartado, o el valor por defecto si no se ha descartado ninguno
+	public T Push(T elemento) {
 		elementos.AddLast(elemento);
+		T descartado = default(T);
 		if (elementos.Count > limite) {
+			descartado = elementos.First.Value;
 			elementos.RemoveFirst();
 		}
+		return descartado;
 	}
 
 	public T Pop() {

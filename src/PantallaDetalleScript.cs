@@ -105,9 +105,7 @@ public class PantallaDetalleScript : ScreenSizeListener {
 			// Movemos los botones de pincel que estaban en la paleta ocultada a los paneles de la paleta lateral
 			TogglePincelScript[] togglesPincel = paleta.transform.FindChild("pnl/ScrollView/Content/pnl_sup").GetComponentsInChildren<TogglePincelScript>();
 			foreach(TogglePincelScript togglePincel in togglesPincel) {
-				// Top-row brush toggles go under the panel root, not its Content, unlike all the
-				// other moves.
-				togglePincel.transform.SetParent(paletaIzq.transform);
+				togglePincel.transform.SetParent(paletaIzqContent);
 			}
 			
 			togglesPincel = paleta.transform.FindChild("pnl/ScrollView/Content/pnl_inf").GetComponentsInChildren<TogglePincelScript>();

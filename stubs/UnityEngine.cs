@@ -44,6 +44,8 @@ namespace UnityEngine {
 				c.destruido = true;
 				c.gameObject.componentes.Remove(c);
 				Engine.componentes.Remove(c);
+			} else {
+				o.destruido = true;
 			}
 		}
 

@@ -57,6 +57,14 @@ public class PartesTests : Prueba {
 		dialogos.ShowTwoButtonPanel("¿Seguimos?", reiniciar.gameObject, "switchState", siguiente.gameObject, "switchState");
 		Hacer("wait 1", "tap " + DOS + "/two_button/btn_siguiente");
 		Assert.True(reiniciar.isStateOn() && siguiente.isStateOn());
+		// Closed through cerrar() and shown again, a click runs its action once
+		dialogos.ShowTwoButtonPanel("¿Seguimos?", reiniciar.gameObject, "switchState", siguiente.gameObject, "switchState");
+		Hacer("wait 1");
+		dialogos.cerrar();
+		Hacer("wait 1");
+		dialogos.ShowTwoButtonPanel("¿Seguimos?", reiniciar.gameObject, "switchState", siguiente.gameObject, "switchState");
+		Hacer("wait 1", "tap " + DOS + "/two_button/btn_siguiente");
+		Assert.True(siguiente.isStateOff());
 
 		dialogos.ShowInfoPanel("Hola");
 		Hacer("tap Canvas", "wait 1");

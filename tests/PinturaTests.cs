@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -111,14 +113,28 @@ public class PinturaTests : Prueba {
 		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "vaca.png")));
 	}
 
+	// The undo snapshots the drawing keeps, oldest first
+	private static Texture2D[] Instantaneas() {
+		const BindingFlags PRIVADO = BindingFlags.Instance | BindingFlags.NonPublic;
+		object pila = typeof(DibujoScript).GetField("texturasDeshacer", PRIVADO).GetValue(Object.FindObjectOfType<DibujoScript>());
+		return ((LinkedList<Texture2D>)pila.GetType().GetField("elementos", PRIVADO).GetValue(pila)).ToArray();
+	}
+
 	[Fact]
 	public void DeshacerLlegaComoMucho5PasosAtras() {
 		Abrir();
+		Texture2D inicial = Instantaneas()[0];
 		for (int i = 0; i < 7; i++) Trazo(30 + 30 * i, 30, 30 + 30 * i, 30);
+		Texture2D[] guardadas = Instantaneas();
 		for (int i = 0; i < 7; i++) Hacer("tap " + DETALLE + "/toolbar/btn_deshacer");
 
 		Assert.Equal(NEGRO, PixelGuardado("vaca", 60, 30));
 		Blanco(PixelGuardado("vaca", 90, 30));
+		// Snapshots dropped by the limit or by undo are destroyed; erasing drops the rest
+		Assert.True(inicial == null);
+		Assert.Equal(5, guardadas.Count(t => t == null));
+		Hacer("tap " + DETALLE + "/toolbar/btn_borrar");
+		Assert.True(guardadas[0] == null);
 	}
 
 	[Fact]
