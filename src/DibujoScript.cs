@@ -55,7 +55,7 @@ public class DibujoScript : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
 	        {
 				// Fill saves right away; brush strokes save once on pointer up, so a stroke undoes
 				// as one step.
-				if((int)paintManager.GetPincelSeccionado() == 0) {
+				if(paintManager.GetPincelSeccionado() == BotonPincelScript.TipoPincel.Relleno) {
 					Rellenar(point);
 				}else {
 					textura.DrawFilledCircle(point.x, point.y, (int)paintManager.GetPincelSeccionado(), paintManager.GetColorSeccionado());
@@ -70,7 +70,7 @@ public class DibujoScript : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
     public void OnDrag (PointerEventData data)
     {
         // Drag events from other pointers are ignored, as are drags after a fill.
-        if(data.pointerId == pointerID && initTouchCoords != null && (int)paintManager.GetPincelSeccionado() != 0){
+        if(data.pointerId == pointerID && initTouchCoords != null && paintManager.GetPincelSeccionado() != BotonPincelScript.TipoPincel.Relleno){
 			Vector2i point = GetImageTouchCoords(data);
 	        if (point != null)
 	        {
@@ -86,7 +86,7 @@ public class DibujoScript : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
     {
         if(data.pointerId == pointerID) {
 			touched = false;
-			if(initTouchCoords != null && (int)paintManager.GetPincelSeccionado() != 0) {
+			if(initTouchCoords != null && paintManager.GetPincelSeccionado() != BotonPincelScript.TipoPincel.Relleno) {
 				initTouchCoords = null;
 				GuardarTextura(textura, imagen.sprite.name, true);
 			}
