@@ -132,26 +132,24 @@ public class DibujoScript : MonoBehaviour, IPointerDownHandler, IDragHandler, IP
 		//calculo basado en altura
 		//el área es más pequeña, bordes nos comemos los lados q quedan
 		if(transformAspect < texturaAspect){
-			// Despite the name, this is the drawn image height; the image fills the full width.
-			float newImageWidth = rectTransform.rect.width / texturaAspect;
-			float imageEmptyHeight = (rectTransform.rect.height - newImageWidth) / 2f;
+			float newImageHeight = rectTransform.rect.width / texturaAspect;
+			float imageEmptyHeight = (rectTransform.rect.height - newImageHeight) / 2f;
 			
 			pointerOffset.y = pointerOffset.y - imageEmptyHeight;
-			if(pointerOffset.y > 0 && pointerOffset.y < newImageWidth){
+			if(pointerOffset.y > 0 && pointerOffset.y < newImageHeight){
 				int xRet = (int)(textura.width * pointerOffset.x / (rectTransform.rect.width));
-				int yRet = (int)(textura.height * pointerOffset.y / (newImageWidth));
+				int yRet = (int)(textura.height * pointerOffset.y / (newImageHeight));
 				return new Vector2i(xRet, yRet);
 			}
 		//calculo basado en ancho
 		//el área es más grande, bordes delante y detrás, nos comemos lo de arriba y abajo
 		}else {
-			// Despite the name, this is the drawn image width; the image fills the full height.
-			float newImageHeight = rectTransform.rect.height * texturaAspect;
-			float imageEmptyWidth = (rectTransform.rect.width - newImageHeight) / 2f;
+			float newImageWidth = rectTransform.rect.height * texturaAspect;
+			float imageEmptyWidth = (rectTransform.rect.width - newImageWidth) / 2f;
 			
 			pointerOffset.x = pointerOffset.x - imageEmptyWidth;
-			if(pointerOffset.x > 0 && pointerOffset.x < newImageHeight){
-				int xRet = (int)(textura.width * pointerOffset.x / (newImageHeight));
+			if(pointerOffset.x > 0 && pointerOffset.x < newImageWidth){
+				int xRet = (int)(textura.width * pointerOffset.x / (newImageWidth));
 				int yRet = (int)(textura.height * pointerOffset.y / (rectTransform.rect.height));
 				return new Vector2i(xRet, yRet);
 			}
