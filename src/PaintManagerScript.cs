@@ -296,9 +296,9 @@ public class PaintManagerScript : ScreenSizeListener {
 		// Colocamos las pantallas de galeria y detalla a la nueva dimensiones
 		// con pantalla detalle o galeria actual, posicionamos la otra
 		if ("galeria".Equals(pantallActiva)) {
-			pantallaDetalle.transform.position = new Vector3(ScreenSizeCanvasHandler.currentWidth*(3), pantallaDetalle.transform.position.y, pantallaDetalle.transform.position.z);
+			pantallaDetalle.transform.position = new Vector3(ScreenSizeCanvasHandler.currentWidth*3, pantallaDetalle.transform.position.y, pantallaDetalle.transform.position.z);
 		} else {
-			pantallaGaleria.transform.position = new Vector3(-ScreenSizeCanvasHandler.currentWidth*(2), pantallaGaleria.transform.position.y, pantallaGaleria.transform.position.z);
+			pantallaGaleria.transform.position = new Vector3(-ScreenSizeCanvasHandler.currentWidth*2, pantallaGaleria.transform.position.y, pantallaGaleria.transform.position.z);
 		}
 
 		// Landscape when width exceeds height; a square screen counts as portrait.
