@@ -3,9 +3,7 @@ using UnityEngine;
 public class MusicSingletonManagerScript : MonoBehaviour {
 	// Gestiona el audio de la musica del juego
 
-#pragma warning disable 0109
 	public AudioSource musicSource;
-#pragma warning restore 0109
 
 
 	/// <summary>
