@@ -30,8 +30,7 @@ public static class IUtils {
 
 		shuffledString.Shuffle();
 
-		string output = string.Join("", shuffledString.ToArray());
-		return output;
+		return string.Join("", shuffledString.ToArray());
 	}
 
 	public static Color createColor(int r, int g, int b) {

@@ -134,8 +134,7 @@ public class PaintManagerScript : ScreenSizeListener {
 		
 		// Buscamos el indice que ocupa el dibujo que se ha seleccionado
 		for (int i=0; i<dibujos.Length && indiceDibujoSeleccionado==-1; ++i){
-			GaleriaDibujoScript dibujoAux = dibujos[i];
-			if (dibujoAux == dibujo){
+			if (dibujos[i] == dibujo){
 				indiceDibujoSeleccionado = i;
 			}
 		}
